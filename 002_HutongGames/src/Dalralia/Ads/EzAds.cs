@@ -100,6 +100,14 @@ namespace Dalralia.Ads {
             Debug.LogError("[EZ][Ads] " + message, this);
         }
 
+        /// <summary>
+        /// Removes this EzAds component from its object, as on a platform that the plug-in does not
+        /// support.
+        /// </summary>
+        public void RemoveComponent() {
+            Destroy(this);
+        }
+
         private AdsSettings.AdMobSettings _adMobSettings = null;
         /// <summary>
         /// Caches the AdMob section of the settings asset on first access; later edits that replace
