@@ -1,5 +1,7 @@
 using System;
 using ControlFreak2;
+using Dalralia.Ads;
+using Dalralia.Ads.Internal;
 using UnityEngine;
 
 // The host's part: what the engine's scene would hold, and the frames that the engine would run.
@@ -7,6 +9,9 @@ public static class Program
 {
     public static void Main()
     {
+        var adsObject = new GameObject("EzAds");
+        adsObject.AddComponent<EzAds>().enableDebug = true;
+        adsObject.AddComponent<EzAdMobSupport>();
         var weapon = new GameObject("Weapon").AddComponent<TiltWeapon>();
         weapon.on = true;
         var keeper = new GameObject("Keeper");
@@ -25,6 +30,7 @@ public static class Program
         RunFrames(30);
         Console.WriteLine("Cursor unlocked, 30 frames later: " + weapon.transform.localRotation.eulerAngles);
         Console.WriteLine("Keeper kept across scene loads: " + keeper.keptOnLoad);
+        Application.Quit();
     }
 
     private static void RunFrames(int count)
