@@ -1,5 +1,3 @@
-using System;
-
 public partial class TiltWeapon
 {
     public float smooth;
