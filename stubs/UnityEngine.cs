@@ -32,8 +32,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            var component = target as Component;
-            ((object)component != null ? component.gameObject : (GameObject)target).keptOnLoad = true;
+            ((GameObject)target).keptOnLoad = true;
         }
 
         public static bool operator ==(Object a, Object b)
