@@ -69,7 +69,7 @@ public static class Program
         Application.Quit();
     }
 
-    // The host's part for one action: added to a state (Reset), configured, checked, entered.
+    // The host's part for one action: added to a state (Reset), configured, checked, entered, left.
     private static void Enter<T>(T action, Action<T> configure) where T : FsmStateAction
     {
         var name = typeof(T).Name;
@@ -83,6 +83,7 @@ public static class Program
         action.OnEnter();
         var sent = action.Fsm.LastEvent == null ? "none" : action.Fsm.LastEvent.Name;
         Console.WriteLine(name + ": finished " + action.Finished + ", event sent " + sent);
+        action.OnExit();
     }
 
     private static void RunFrames(int count)

@@ -1,7 +1,7 @@
 // Stand-in for PlayMaker (HutongGames.PlayMaker), the state-machine host of the EzAds actions,
 // which is not rebuilt: an action, the state machine that records the event an action sends, and
-// the attributes that the editor reads. The host's part (adding an action, entering its state)
-// is done by the caller.
+// the attributes that the editor reads. The host's part (adding an action, entering and leaving
+// its state) is done by the caller.
 using System;
 
 namespace HutongGames.PlayMaker
@@ -46,6 +46,10 @@ namespace HutongGames.PlayMaker
         }
 
         public virtual void OnEnter()
+        {
+        }
+
+        public virtual void OnExit()
         {
         }
 

@@ -39,19 +39,24 @@ public class PlayMakerActionTests
     {
         using (var scene = new AdsScene())
         {
+            Action<dynamic> waitForBoth = action => { Wait(action); action.adLoadedEvent = Loaded; action.adFailedToLoadEvent = Failed; };
+            // A state left before the load's result no longer hears it.
+            var left = Enter(type, waitForBoth);
+            left.OnExit();
             AdsScene.Frame();
+            Assert.Null(left.Fsm.LastEvent);
             var attempts = scene.Count("Attempting to load");
             var atOnce = Enter(type, action => { });
             Assert.True(atOnce.Finished);
             Assert.Null(atOnce.Fsm.LastEvent);
             Assert.Equal(attempts + 1, scene.Count("Attempting to load"));
 
-            var waiting = Enter(type, action => { Wait(action); action.adLoadedEvent = Loaded; action.adFailedToLoadEvent = Failed; });
+            var waiting = Enter(type, waitForBoth);
             Assert.False(waiting.Finished);
             Assert.Same(Loaded, waiting.Fsm.LastEvent);
 
             Application.internetReachability = NetworkReachability.NotReachable;
-            var failing = Enter(type, action => { Wait(action); action.adLoadedEvent = Loaded; action.adFailedToLoadEvent = Failed; });
+            var failing = Enter(type, waitForBoth);
             Assert.Same(Failed, failing.Fsm.LastEvent);
             Assert.Same(Loaded, waiting.Fsm.LastEvent);
         }
@@ -69,11 +74,14 @@ public class PlayMakerActionTests
             Assert.True(AdsScene.Held<BannerView>(scene.support.bannerAd).IsVisible);
 
             // The stand-in SDK has no user to click a banner: its callbacks come through the wrapper.
+            var left = Enter(typeof(EzAdsAdMobBannerAdShow), action => { Wait(action); action.adClosedEvent = Closed; });
+            left.OnExit();
             var waiting = Enter(typeof(EzAdsAdMobBannerAdShow), action => { Wait(action); action.adClosedEvent = Closed; });
             scene.support.bannerAd.OnBannerAdOpening.Invoke();
             Assert.Null(waiting.Fsm.LastEvent);
             scene.support.bannerAd.OnBannerAdClosed.Invoke();
             Assert.Same(Closed, waiting.Fsm.LastEvent);
+            Assert.Null(left.Fsm.LastEvent);
             Assert.False(waiting.Finished);
         }
     }
@@ -97,10 +105,14 @@ public class PlayMakerActionTests
     {
         using (var scene = new AdsScene())
         {
+            // Entered before the first frame, so nothing is shown, and left at once.
+            var left = Enter(type, action => { Wait(action); action.adClosedEvent = Closed; });
+            left.OnExit();
             AdsScene.Frame();
             var atOnce = Enter(type, action => { });
             Assert.True(atOnce.Finished);
             Assert.Contains("ad callback: ad closed.", scene.Output);
+            Assert.Null(left.Fsm.LastEvent);
 
             var closing = Enter(type, action => { Wait(action); action.adClosedEvent = Closed; });
             Assert.Same(Closed, closing.Fsm.LastEvent);

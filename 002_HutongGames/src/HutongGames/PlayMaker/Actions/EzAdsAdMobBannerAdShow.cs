@@ -60,6 +60,12 @@ namespace HutongGames.PlayMaker.Actions
 			}
 		}
 
+		// A state left before a callback arrives takes its listeners with it.
+		public override void OnExit()
+		{
+			RemoveListeners();
+		}
+
 		/// <summary>
 		/// Only configured events get a listener, so the callback of an unset event never reaches
 		/// this action.

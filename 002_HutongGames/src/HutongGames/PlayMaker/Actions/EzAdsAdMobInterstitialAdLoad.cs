@@ -54,6 +54,12 @@ namespace HutongGames.PlayMaker.Actions
 			}
 		}
 
+		// A state left before a callback arrives takes its listeners with it.
+		public override void OnExit()
+		{
+			RemoveListeners();
+		}
+
 		private void AddListeners()
 		{
 			// Add listeners for all ad callbacks so we can respond to all

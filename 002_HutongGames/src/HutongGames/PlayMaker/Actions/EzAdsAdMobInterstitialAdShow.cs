@@ -56,6 +56,12 @@ namespace HutongGames.PlayMaker.Actions
 			}
 		}
 
+		// A state left before a callback arrives takes its listeners with it.
+		public override void OnExit()
+		{
+			RemoveListeners();
+		}
+
 		/// <summary>
 		/// Only configured events get a listener, so callbacks for unset events never reach this
 		/// action.

@@ -67,6 +67,11 @@ namespace HutongGames.PlayMaker.Actions {
             }
         }
 
+        // A state left before a callback arrives takes its listeners with it.
+        public override void OnExit() {
+            RemoveListeners();
+        }
+
         #region Listeners
 
         private void AddListeners() {

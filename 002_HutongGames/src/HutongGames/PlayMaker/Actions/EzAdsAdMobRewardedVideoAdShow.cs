@@ -90,6 +90,11 @@ namespace HutongGames.PlayMaker.Actions {
             }
         }
 
+        // A state left before a callback arrives takes its listeners with it.
+        public override void OnExit() {
+            RemoveListeners();
+        }
+
         #region Listeners
 
         /// <summary>
