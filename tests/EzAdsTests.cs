@@ -33,6 +33,8 @@ public class EzAdsTests
         Assert.Equal("(singleton) Dalralia.Ads.EzAds", created.gameObject.name);
         Assert.True(created.gameObject.keptOnLoad);
         Assert.Same(created, EzAds.Instance);
+        AdsScene.Frame();
+        Assert.True(created.IsInitialized());
         Application.Quit();
         UnityEngine.Object.Destroy(created.gameObject);
         Assert.Null(EzAds.Instance);

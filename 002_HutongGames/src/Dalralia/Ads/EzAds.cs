@@ -48,11 +48,11 @@ namespace Dalralia.Ads {
                         return null;
                     }
 
-                    // The created object gets only the EzAds component, so the EzAdMobSupport
-                    // property throws on it unless an EzAdMobSupport component is also attached to
-                    // that GameObject.
+                    // The created object also gets the EzAdMobSupport component that every ad call
+                    // goes through.
                     var gameObj = new GameObject("(singleton) " + typeof(EzAds));
                     _instance = gameObj.AddComponent<EzAds>();
+                    gameObj.AddComponent<EzAdMobSupport>();
                     GameObject.DontDestroyOnLoad(gameObj);
                 }
 
