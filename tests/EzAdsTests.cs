@@ -176,6 +176,8 @@ public class EzAdsTests
             Assert.Contains("Error: [EZ][Ads] No Ad unit ID has been configured for the Android rewarded video ad!", scene.Output);
             Assert.DoesNotContain("Attempting", scene.Output);
             Assert.True(scene.ads.IsInitialized());
+            scene.CallEveryAd();
+            Assert.Contains("Rewarded video ad callback: ad failed to load.", scene.Output);
         }
     }
 
@@ -239,6 +241,14 @@ public class EzAdsTests
             AdsScene.Settings.showAdAfterLoading = false;
             AdsScene.Frame();
             Assert.False(AdsScene.Held<BannerView>(scene.support.bannerAd).IsVisible);
+        }
+        using (var scene = new AdsScene())
+        {
+            AdsScene.Settings.enableBannerAdAutomaticAdLoading = false;
+            AdsScene.Frame();
+            scene.ads.BannerAdShow();
+            scene.ads.BannerAdHide();
+            Assert.Contains("Tried showing the banner ad, but it is not loaded.", scene.Output);
         }
     }
 

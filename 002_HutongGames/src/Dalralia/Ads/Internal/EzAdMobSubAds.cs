@@ -5,8 +5,7 @@ using GoogleMobileAds.Api;
 namespace Dalralia.Ads.Internal
 {
     /// <summary>
-    /// Wraps one AdMob banner view; Initialize must run before Show or Hide, since both use the
-    /// view without a null check.
+    /// Wraps one AdMob banner view; Show and Hide do nothing until a load has created the view.
     /// </summary>
     [System.Serializable]
     public class EzAdMobBannerAd
@@ -125,13 +124,27 @@ namespace Dalralia.Ads.Internal
 
         public void Show()
         { 
-            EzAds.Instance.DebugMessage("Showing the banner ad.");
-            bannerAd.Show();
+            if (bannerAd != null)
+            {
+                EzAds.Instance.DebugMessage("Showing the banner ad.");
+                bannerAd.Show();
+            }
+            else
+            {
+                EzAds.Instance.DebugMessage("Tried showing the banner ad, but it is not loaded.");
+            }
         }
 
         public void Hide(){ 
-            EzAds.Instance.DebugMessage("Hiding the banner ad.");
-            bannerAd.Hide();
+            if (bannerAd != null)
+            {
+                EzAds.Instance.DebugMessage("Hiding the banner ad.");
+                bannerAd.Hide();
+            }
+            else
+            {
+                EzAds.Instance.DebugMessage("Tried hiding the banner ad, but it is not loaded.");
+            }
         }
 
         /// <summary>
@@ -519,8 +532,8 @@ namespace Dalralia.Ads.Internal
                 adUnitId = AdsSettings.Instance.adMobSettings.androidRewardedVideoAdId.Trim();
             }
 
-            // On a missing ad unit ID this line is never reached, so the singleton stays unset and
-            // IsLoaded and Show would fail.
+            // On a missing ad unit ID this line is never reached, so the singleton stays unset: loads
+            // then fail, IsLoaded answers false and Show does nothing.
             rewardedVideoAd = RewardBasedVideoAd.Instance;
             rewardedVideoAd.OnAdLoaded += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdLoaded);
             rewardedVideoAd.OnAdFailedToLoad += new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(RewardedVideoAd_OnAdFailedToLoad);
@@ -550,19 +563,27 @@ namespace Dalralia.Ads.Internal
                 return;
             }
 
+            if (rewardedVideoAd == null)
+            {
+                AdFailedToLoadEventArgs AFTLEA = new AdFailedToLoadEventArgs();
+                AFTLEA.Message = "No Ad unit ID has been configured.";
+                RewardedVideoAd_OnAdFailedToLoad(null, AFTLEA);
+                return;
+            }
+
             // The ad unit ID is passed on each load because the singleton is not bound to one ID.
             rewardedVideoAd.LoadAd(adReq, adUnitId);
         }
 
         public bool IsLoaded()
         {
-            // Throws if Initialize returned before the singleton was assigned.
-            return rewardedVideoAd.IsLoaded();
+            // Returns false if Initialize returned before the singleton was assigned.
+            return rewardedVideoAd != null ? rewardedVideoAd.IsLoaded() : false;
         }
 
         public void Show()
         {
-            if (rewardedVideoAd.IsLoaded())
+            if (rewardedVideoAd != null && rewardedVideoAd.IsLoaded())
             {
                 EzAds.Instance.DebugMessage("Showing the rewarded video ad.");
                 rewardedVideoAd.Show();
