@@ -41,6 +41,7 @@ namespace Dalralia.Ads.Internal
             if (string.IsNullOrEmpty(AdsSettings.Instance.adMobSettings.androidAppId))
             {
                 EzAds.Instance.ErrorMessage("No App ID has been configured for Android!");
+                isInitialized = false;
                 return;
             }
             else
