@@ -31,6 +31,12 @@ public class PlayMakerActionTests
         action.finishImmediately.Value = false;
     }
 
+    private static void WaitForClosed(dynamic action)
+    {
+        Wait(action);
+        action.adClosedEvent = Closed;
+    }
+
     [Theory]
     [InlineData(typeof(EzAdsAdMobBannerAdLoad))]
     [InlineData(typeof(EzAdsAdMobInterstitialAdLoad))]
@@ -74,9 +80,9 @@ public class PlayMakerActionTests
             Assert.True(AdsScene.Held<BannerView>(scene.support.bannerAd).IsVisible);
 
             // The stand-in SDK has no user to click a banner: its callbacks come through the wrapper.
-            var left = Enter(typeof(EzAdsAdMobBannerAdShow), action => { Wait(action); action.adClosedEvent = Closed; });
+            var left = Enter(typeof(EzAdsAdMobBannerAdShow), WaitForClosed);
             left.OnExit();
-            var waiting = Enter(typeof(EzAdsAdMobBannerAdShow), action => { Wait(action); action.adClosedEvent = Closed; });
+            var waiting = Enter(typeof(EzAdsAdMobBannerAdShow), WaitForClosed);
             scene.support.bannerAd.OnBannerAdOpening.Invoke();
             Assert.Null(waiting.Fsm.LastEvent);
             scene.support.bannerAd.OnBannerAdClosed.Invoke();
@@ -106,7 +112,7 @@ public class PlayMakerActionTests
         using (var scene = new AdsScene())
         {
             // Entered before the first frame, so nothing is shown, and left at once.
-            var left = Enter(type, action => { Wait(action); action.adClosedEvent = Closed; });
+            var left = Enter(type, WaitForClosed);
             left.OnExit();
             AdsScene.Frame();
             var atOnce = Enter(type, action => { });
@@ -114,7 +120,7 @@ public class PlayMakerActionTests
             Assert.Contains("ad callback: ad closed.", scene.Output);
             Assert.Null(left.Fsm.LastEvent);
 
-            var closing = Enter(type, action => { Wait(action); action.adClosedEvent = Closed; });
+            var closing = Enter(type, WaitForClosed);
             Assert.Same(Closed, closing.Fsm.LastEvent);
 
             var opening = Enter(type, action => { Wait(action); action.adOpeningEvent = Opening; action.adClosedEvent = Closed; });
