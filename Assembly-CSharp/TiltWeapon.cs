@@ -18,34 +18,31 @@ public partial class TiltWeapon : MonoBehaviour
         {
             return;
         }
-        float num;
-        Quaternion to;
-        Quaternion quaternion;
-        Quaternion to2;
+        float angle;
+        Quaternion yawRollTarget;
+        Quaternion pitchTarget;
         if(this.on)
         {
             // Mouse X 0.4 with tiltAngle 5 gives -2 degrees of yaw and roll.
-            num = (0f - CF2Input.GetAxis("Mouse X")) * this.tiltAngle;
-            to = Quaternion.Euler(0f, num, num);
+            angle = -CF2Input.GetAxis("Mouse X") * this.tiltAngle;
+            yawRollTarget = Quaternion.Euler(0f, angle, angle);
             // Slerp clamps t at 1; at 60 fps with smooth 4 this closes about 7% of the gap per
             // frame.
-            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, to, Time.deltaTime * this.smooth);
+            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, yawRollTarget, Time.deltaTime * this.smooth);
         }
         else
         {
-            quaternion = Quaternion.Euler(0f, 0f, 0f);
-            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, quaternion, Time.deltaTime * this.smooth);
+            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, Quaternion.identity, Time.deltaTime * this.smooth);
         }
         if(this.on)
         {
-            num = CF2Input.GetAxis("Mouse Y") * this.tiltAngle;
-            to2 = Quaternion.Euler(num, 0f, 0f);
-            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, to2, Time.deltaTime * this.smooth);
+            angle = CF2Input.GetAxis("Mouse Y") * this.tiltAngle;
+            pitchTarget = Quaternion.Euler(angle, 0f, 0f);
+            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, pitchTarget, Time.deltaTime * this.smooth);
         }
         else
         {
-            quaternion = Quaternion.Euler(0f, 0f, 0f);
-            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, quaternion, Time.deltaTime * this.smooth);
+            this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, Quaternion.identity, Time.deltaTime * this.smooth);
         }
     }
 

@@ -120,7 +120,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Quaternion localRotation = Quaternion.Euler(0f, 0f, 0f);
+        public Quaternion localRotation = Quaternion.identity;
     }
 
     public class Behaviour : Component
@@ -287,6 +287,11 @@ namespace UnityEngine
         private Quaternion(System.Numerics.Quaternion value)
         {
             this.value = value;
+        }
+
+        public static Quaternion identity
+        {
+            get { return new Quaternion(System.Numerics.Quaternion.Identity); }
         }
 
         // Turns z degrees about z, then x about x, then y about y.
