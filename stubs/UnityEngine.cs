@@ -259,6 +259,11 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
+
+        public static Vector2 zero
+        {
+            get { return new Vector2(0f, 0f); }
+        }
     }
 
     public struct Vector3

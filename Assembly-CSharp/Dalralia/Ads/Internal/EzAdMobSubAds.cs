@@ -277,11 +277,11 @@ namespace Dalralia.Ads.Internal
                 case EzAdMobAdSizeEnum.Leaderboard:
                     return new Vector2(728f, 90f);
                 case EzAdMobAdSizeEnum.SmartBanner:
-                    return new Vector2(0, 0);
+                    return Vector2.zero;
                 case EzAdMobAdSizeEnum.CustomSize:
-                    return new Vector2(0, 0);
+                    return Vector2.zero;
                 default:
-                    return new Vector2(0, 0);
+                    return Vector2.zero;
             }
         }
     }
