@@ -85,11 +85,11 @@ namespace Dalralia.Ads.Internal
             // object's events for a banner that no longer exists.
             if (bannerAd != null)
             {
-                bannerAd.OnAdLoaded -= new System.EventHandler<System.EventArgs>(BannerAd_OnAdLoaded);
-                bannerAd.OnAdFailedToLoad -= new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(BannerAd_OnAdFailedToLoad);
-                bannerAd.OnAdOpening -= new System.EventHandler<System.EventArgs>(BannerAd_OnAdOpening);
-                bannerAd.OnAdClosed -= new System.EventHandler<System.EventArgs>(BannerAd_OnAdClosed);
-                bannerAd.OnAdLeavingApplication -= new System.EventHandler<System.EventArgs>(BannerAd_OnAdLeavingApplication);
+                bannerAd.OnAdLoaded -= BannerAd_OnAdLoaded;
+                bannerAd.OnAdFailedToLoad -= BannerAd_OnAdFailedToLoad;
+                bannerAd.OnAdOpening -= BannerAd_OnAdOpening;
+                bannerAd.OnAdClosed -= BannerAd_OnAdClosed;
+                bannerAd.OnAdLeavingApplication -= BannerAd_OnAdLeavingApplication;
                 bannerAd.Destroy();
             }
 
@@ -104,11 +104,11 @@ namespace Dalralia.Ads.Internal
                 bannerAd = new BannerView(adUnitId, AdsSettings.Instance.adMobSettings.bannerAdSize.GetAdSizeForAdMob(), AdsSettings.Instance.adMobSettings.bannerAdPosition.GetAdPositionForAdMob());
             }
 
-            bannerAd.OnAdLoaded += new System.EventHandler<System.EventArgs>(BannerAd_OnAdLoaded);
-            bannerAd.OnAdFailedToLoad += new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(BannerAd_OnAdFailedToLoad);
-            bannerAd.OnAdOpening += new System.EventHandler<System.EventArgs>(BannerAd_OnAdOpening);
-            bannerAd.OnAdClosed += new System.EventHandler<System.EventArgs>(BannerAd_OnAdClosed);
-            bannerAd.OnAdLeavingApplication += new System.EventHandler<System.EventArgs>(BannerAd_OnAdLeavingApplication);
+            bannerAd.OnAdLoaded += BannerAd_OnAdLoaded;
+            bannerAd.OnAdFailedToLoad += BannerAd_OnAdFailedToLoad;
+            bannerAd.OnAdOpening += BannerAd_OnAdOpening;
+            bannerAd.OnAdClosed += BannerAd_OnAdClosed;
+            bannerAd.OnAdLeavingApplication += BannerAd_OnAdLeavingApplication;
             bannerAd.LoadAd(adReq);
 
             // Show or Hide is called right after LoadAd, before the load finishes.
@@ -393,21 +393,21 @@ namespace Dalralia.Ads.Internal
             // object's events.
             if (interstitialAd != null)
             {
-                interstitialAd.OnAdLoaded -= new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdLoaded);
-                interstitialAd.OnAdFailedToLoad -= new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(InterstitialAd_OnAdFailedToLoad);
-                interstitialAd.OnAdOpening -= new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdOpening);
-                interstitialAd.OnAdClosed -= new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdClosed);
-                interstitialAd.OnAdLeavingApplication -= new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdLeavingApplication);
+                interstitialAd.OnAdLoaded -= InterstitialAd_OnAdLoaded;
+                interstitialAd.OnAdFailedToLoad -= InterstitialAd_OnAdFailedToLoad;
+                interstitialAd.OnAdOpening -= InterstitialAd_OnAdOpening;
+                interstitialAd.OnAdClosed -= InterstitialAd_OnAdClosed;
+                interstitialAd.OnAdLeavingApplication -= InterstitialAd_OnAdLeavingApplication;
                 interstitialAd.Destroy();
             }
 
             interstitialAd = new InterstitialAd(adUnitId);
 
-            interstitialAd.OnAdLoaded += new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdLoaded);
-            interstitialAd.OnAdFailedToLoad += new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(InterstitialAd_OnAdFailedToLoad);
-            interstitialAd.OnAdOpening += new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdOpening);
-            interstitialAd.OnAdClosed += new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdClosed);
-            interstitialAd.OnAdLeavingApplication += new System.EventHandler<System.EventArgs>(InterstitialAd_OnAdLeavingApplication);
+            interstitialAd.OnAdLoaded += InterstitialAd_OnAdLoaded;
+            interstitialAd.OnAdFailedToLoad += InterstitialAd_OnAdFailedToLoad;
+            interstitialAd.OnAdOpening += InterstitialAd_OnAdOpening;
+            interstitialAd.OnAdClosed += InterstitialAd_OnAdClosed;
+            interstitialAd.OnAdLeavingApplication += InterstitialAd_OnAdLeavingApplication;
 
             interstitialAd.LoadAd(adReq);
         }
@@ -535,13 +535,13 @@ namespace Dalralia.Ads.Internal
             // On a missing ad unit ID this line is never reached, so the singleton stays unset: loads
             // then fail, IsLoaded answers false and Show does nothing.
             rewardedVideoAd = RewardBasedVideoAd.Instance;
-            rewardedVideoAd.OnAdLoaded += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdLoaded);
-            rewardedVideoAd.OnAdFailedToLoad += new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(RewardedVideoAd_OnAdFailedToLoad);
-            rewardedVideoAd.OnAdOpening += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdOpening);
-            rewardedVideoAd.OnAdStarted += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdStarted);
-            rewardedVideoAd.OnAdRewarded += new System.EventHandler<GoogleMobileAds.Api.Reward>(RewardedVideoAd_OnAdRewarded);
-            rewardedVideoAd.OnAdClosed += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdClosed);
-            rewardedVideoAd.OnAdLeavingApplication += new System.EventHandler<System.EventArgs>(RewardedVideoAd_OnAdLeavingApplication);
+            rewardedVideoAd.OnAdLoaded += RewardedVideoAd_OnAdLoaded;
+            rewardedVideoAd.OnAdFailedToLoad += RewardedVideoAd_OnAdFailedToLoad;
+            rewardedVideoAd.OnAdOpening += RewardedVideoAd_OnAdOpening;
+            rewardedVideoAd.OnAdStarted += RewardedVideoAd_OnAdStarted;
+            rewardedVideoAd.OnAdRewarded += RewardedVideoAd_OnAdRewarded;
+            rewardedVideoAd.OnAdClosed += RewardedVideoAd_OnAdClosed;
+            rewardedVideoAd.OnAdLeavingApplication += RewardedVideoAd_OnAdLeavingApplication;
 
             adReq = request;
 
