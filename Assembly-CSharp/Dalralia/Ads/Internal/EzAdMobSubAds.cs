@@ -415,7 +415,7 @@ namespace Dalralia.Ads.Internal
         public bool IsLoaded()
         {
             // Returns false before the first load instead of throwing.
-            return interstitialAd != null ? interstitialAd.IsLoaded() : false;
+            return interstitialAd != null && interstitialAd.IsLoaded();
         }
 
         public void Show()
@@ -578,7 +578,7 @@ namespace Dalralia.Ads.Internal
         public bool IsLoaded()
         {
             // Returns false if Initialize returned before the singleton was assigned.
-            return rewardedVideoAd != null ? rewardedVideoAd.IsLoaded() : false;
+            return rewardedVideoAd != null && rewardedVideoAd.IsLoaded();
         }
 
         public void Show()

@@ -69,7 +69,7 @@ namespace Dalralia.Ads.Internal
 
             if (adMobSettings.tagForChildDirectedTreatment != TagForChildDirectedTreatment.Unspecified)
             {
-                adReqBuilder.TagForChildDirectedTreatment(adMobSettings.tagForChildDirectedTreatment == TagForChildDirectedTreatment.True ? true : false);
+                adReqBuilder.TagForChildDirectedTreatment(adMobSettings.tagForChildDirectedTreatment == TagForChildDirectedTreatment.True);
             }
 
             if (adMobSettings.gender != Gender.Unknown)
